@@ -1,0 +1,14 @@
+using Microsoft.VisualStudio.Uml.Classes;
+
+namespace TemplateHandler
+{
+    /// <summary>
+    /// Kinds of UML element that can be turned into code.
+    /// </summary>
+    enum AuthoridyEnum
+    {
+        Class,
+        Interface,
+        Enumeration
+    }
+}
