@@ -257,7 +257,7 @@ namespace TemplateHandler
             if (fatherName.InterfaceRealizations.FirstOrDefault() != null)
             {
                 for (var i = 0; i < fatherName.InterfaceRealizations.Count(); i++)
-                    inheritStr += fatherName.InterfaceRealizations.Count() == 1 ? ((IInterface)fatherName.InterfaceRealizations.ElementAt(i).Target).Name : ", " + ((IInterface)fatherName.InterfaceRealizations.ElementAt(i).Target).Name;
+                    inheritStr += inheritStr == "" ? ((IInterface)fatherName.InterfaceRealizations.ElementAt(i).Target).Name : ", " + ((IInterface)fatherName.InterfaceRealizations.ElementAt(i).Target).Name;
             }
             return inheritStr;
         }

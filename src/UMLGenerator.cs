@@ -55,12 +55,13 @@ namespace TemplateHandler
         /// </summary>
         public static void HandleEnumeration(IModelStore store, string path, string dirName)
         {
-            // This has no owner check, unlike the class and interface loops, so enumerations
-            // inside packages are also written here at project level.
             foreach (IEnumeration umlEnum in store.AllInstances<IEnumeration>())
             {
-                TemplateEnumeration templateEnum = new TemplateEnumeration(umlEnum, store.Root.Name);
-                GeneratorCSFile(path, path, dirName, umlEnum.Name, templateEnum.TransformText(),false);
+                if (umlEnum.Owner.Owner == null)
+                {
+                    TemplateEnumeration templateEnum = new TemplateEnumeration(umlEnum, store.Root.Name);
+                    GeneratorCSFile(path, path, dirName, umlEnum.Name, templateEnum.TransformText(),false);
+                }
             }
         }
 

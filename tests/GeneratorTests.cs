@@ -112,5 +112,43 @@ namespace TemplateHandler.Tests
             Assert.Contains("namespace Shop.Sales.Returns\r\n", Generated.Read(projectFile, @"Sales\Returns\Reason.cs"));
             Generated.AssertCompiles(projectFile);
         }
+
+        [Fact]
+        public void BaseClassAndInterfacesAreSeparatedByCommas()
+        {
+            var model = new Model("Shop");
+            var entity = model.Add(new Class("Entity"));
+            var named = model.Add(new Interface("INamed"));
+            var priced = model.Add(new Interface("IPriced"));
+            model.Add(new Class("BaseOnly")).Add(new Generalization(entity));
+            model.Add(new Class("OneInterface")).Add(new InterfaceRealization(named));
+            var both = model.Add(new Class("BaseAndInterface"));
+            both.Add(new Generalization(entity));
+            both.Add(new InterfaceRealization(named));
+            var two = model.Add(new Class("TwoInterfaces"));
+            two.Add(new InterfaceRealization(named));
+            two.Add(new InterfaceRealization(priced));
+
+            string projectFile = Generated.Project(model);
+
+            Assert.Contains("class BaseOnly : Entity\r\n", Generated.Read(projectFile, "BaseOnly.cs"));
+            Assert.Contains("class OneInterface : INamed\r\n", Generated.Read(projectFile, "OneInterface.cs"));
+            Assert.Contains("class BaseAndInterface : Entity, INamed\r\n", Generated.Read(projectFile, "BaseAndInterface.cs"));
+            Assert.Contains("class TwoInterfaces : INamed, IPriced\r\n", Generated.Read(projectFile, "TwoInterfaces.cs"));
+            Generated.AssertCompiles(projectFile);
+        }
+
+        [Fact]
+        public void EnumerationInPackageIsWrittenOnlyThere()
+        {
+            var model = new Model("Shop");
+            model.Add(new Package("Sales")).Add(new Enumeration("OrderState")).Add(new EnumerationLiteral("Open"));
+
+            string projectFile = Generated.Project(model);
+
+            Assert.Equal(new[] { @"Properties\AssemblyInfo.cs", @"Sales\OrderState.cs" }, Generated.CompileItems(projectFile));
+            Assert.False(File.Exists(projectFile.Replace("Shop.csproj", "OrderState.cs")));
+            Assert.Contains("namespace Shop.Sales\r\n", Generated.Read(projectFile, @"Sales\OrderState.cs"));
+        }
     }
 }
