@@ -113,7 +113,7 @@ namespace TemplateHandler
             var lines = new List<string>();
             if (!string.IsNullOrEmpty(operation.Description))
                 lines.Add(Summary("\t\t", operation.Description));
-            foreach (IParameter parameter in operation.OwnedElements)
+            foreach (IParameter parameter in operation.OwnedElements.OfType<IParameter>())
                 lines.Add(string.Format("\t\t/// <param name=\"{0}\">{1}</param>", parameter.Name, parameter.Description));
             return string.Join("\r\n", lines);
         }
@@ -123,7 +123,7 @@ namespace TemplateHandler
         /// </summary>
         protected string HandlerOperationParameters(IOperation operation)
         {
-            return string.Join(", ", operation.OwnedElements.Cast<IParameter>().Select(p => HandlerStyle(p.Type) + " " + p.Name));
+            return string.Join(", ", operation.OwnedElements.OfType<IParameter>().Select(p => HandlerStyle(p.Type) + " " + p.Name));
         }
 
         /// <summary>

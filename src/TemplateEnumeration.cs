@@ -2,6 +2,7 @@
 namespace TemplateHandler {
     using Microsoft.VisualStudio.Modeling;
     using Microsoft.VisualStudio.Uml.Classes;
+    using System.Linq;
     
     /// <summary>
     /// Class to produce the template output
@@ -48,9 +49,8 @@ Write(this.ToStringHelper.ToStringWithCulture(this.enumeration.Name));
             this.Write("{\r\n");
             
             #line 17 "E:\新建文件夹\ClassCreator\TemplateHandler\TemplateEnumeration.tt"
-// Every owned element is cast to EnumerationLiteral, so any other kind of owned element makes the
-// loop throw an InvalidCastException.
-foreach(EnumerationLiteral enumeta in ((IElement)(this.enumeration)).OwnedElements) {
+// Only the owned elements that are literals are written; any other kind of owned element is skipped.
+foreach(EnumerationLiteral enumeta in ((IElement)(this.enumeration)).OwnedElements.OfType<EnumerationLiteral>()) {
             
             #line default
             #line hidden

@@ -52,10 +52,9 @@ namespace TemplateHandler
             {
                 if (operation.OwnedElements != null)
                 {
-                    foreach (IElement element in operation.OwnedElements)
+                    foreach (IElement element in operation.OwnedElements.OfType<IParameter>())
                     {
-                        // Every owned element of an operation is cast to IParameter, so an owned
-                        // element of any other kind throws here. A parameter with no type gives an
+                        // Only the operation's parameters are read. A parameter with no type gives an
                         // empty name.
                         string xmlTypeName = ((IParameter)element).Type == null ? "" : ((IParameter)element).Type.Name;
                         if (!UMLHelper.IsNormalStyle(xmlTypeName))
@@ -206,7 +205,7 @@ namespace TemplateHandler
         /// </summary>
         /// <param name="fatherName">父基类</param>
         /// <returns></returns>
-        protected static string HandlerPackageRef(IClass fatherName)
+        protected static string HandlerPackageRef(IType fatherName)
         {
 
             string refPackageAddtr = "";
@@ -228,7 +227,7 @@ namespace TemplateHandler
             {
                 packageAddressName += i == 0 ? packageArr[i] + ";" : packageArr[i] + ".";
             }
-            // A class with no enclosing namespace would give a bare "using ", so an empty string
+            // A type with no enclosing namespace would give a bare "using ", so an empty string
             // is returned in its place.
             if (packageAddressName == "using ")
                 packageAddressName = "";
@@ -246,10 +245,13 @@ namespace TemplateHandler
         public static string HandleInherit(IClass fatherName, out string s)
         {
             s = "";
-            // Only the class's own namespace is imported, not the namespaces of the parent or
-            // interfaces, and the caller receives it through s.
-            if ((fatherName.Generalizations.Count() != 0) || (fatherName.InterfaceRealizations.Count() != 0))
-                s = HandlerPackageRef(fatherName);
+            // The namespaces of the base class and of each interface are imported once each, and
+            // the caller receives them through s.
+            if (fatherName.Generalizations.Count() != 0)
+                s += HandlerPackageRef(fatherName.Generalizations.FirstOrDefault().Target) + Environment.NewLine;
+            foreach (IInterfaceRealization realization in fatherName.InterfaceRealizations)
+                if (!s.Contains(HandlerPackageRef(realization.Target) + Environment.NewLine))
+                    s += HandlerPackageRef(realization.Target) + Environment.NewLine;
             string inheritStr = "";
             if (fatherName.Generalizations.Count() != 0)
                 inheritStr += ((IClass)(fatherName.Generalizations.FirstOrDefault()).Target).Name;

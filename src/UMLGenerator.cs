@@ -25,7 +25,7 @@ namespace TemplateHandler
                 {
                     string refPacks = UMLAnalyzer.GetRef(umlClass, store);
                     string s;
-                    TemplateClass classTemplate = new TemplateClass(umlClass, store.Root.Name, UMLAnalyzer.HandleInherit(umlClass, out s), refPacks);
+                    TemplateClass classTemplate = new TemplateClass(umlClass, store.Root.Name, UMLAnalyzer.HandleInherit(umlClass, out s), refPacks + s);
                     // Top-level files are written into the project folder, so path serves as both
                     // arguments, and flag false adds them to the project without a package
                     // subfolder.
@@ -110,7 +110,7 @@ namespace TemplateHandler
                     string s;
                     // The namespace is the root name followed by the package folder path relative
                     // to the project, with backslashes turned into dots.
-                    TemplateClass classTemplate = new TemplateClass((IClass)element, rootName+"."+UMLHelper.CombatCsprojStr(packageNamePath,dirName).Replace("\\","."), UMLAnalyzer.HandleInherit((IClass)element, out s), refPacks);
+                    TemplateClass classTemplate = new TemplateClass((IClass)element, rootName+"."+UMLHelper.CombatCsprojStr(packageNamePath,dirName).Replace("\\","."), UMLAnalyzer.HandleInherit((IClass)element, out s), refPacks + s);
                     GeneratorCSFile(slnPath, packageNamePath, dirName, ((IClass)element).Name, classTemplate.TransformText(),true);
                 }
                 else if (elementStyle == AuthoridyEnum.Interface.ToString())

@@ -114,15 +114,15 @@ namespace TemplateHandler.Tests
         }
 
         [Fact]
-        public void BaseClassAndInterfacesAreSeparatedByCommas()
+        public void BaseClassAndInterfacesAreSeparatedByCommasAndImported()
         {
             var model = new Model("Shop");
-            var entity = model.Add(new Class("Entity"));
+            var entity = model.Add(new Package("Core")).Add(new Class("Entity"));
             var named = model.Add(new Interface("INamed"));
-            var priced = model.Add(new Interface("IPriced"));
+            var priced = model.Add(new Package("Billing")).Add(new Interface("IPriced"));
             model.Add(new Class("BaseOnly")).Add(new Generalization(entity));
             model.Add(new Class("OneInterface")).Add(new InterfaceRealization(named));
-            var both = model.Add(new Class("BaseAndInterface"));
+            var both = model.Add(new Package("Sales")).Add(new Class("BaseAndInterface"));
             both.Add(new Generalization(entity));
             both.Add(new InterfaceRealization(named));
             var two = model.Add(new Class("TwoInterfaces"));
@@ -133,8 +133,10 @@ namespace TemplateHandler.Tests
 
             Assert.Contains("class BaseOnly : Entity\r\n", Generated.Read(projectFile, "BaseOnly.cs"));
             Assert.Contains("class OneInterface : INamed\r\n", Generated.Read(projectFile, "OneInterface.cs"));
-            Assert.Contains("class BaseAndInterface : Entity, INamed\r\n", Generated.Read(projectFile, "BaseAndInterface.cs"));
+            Assert.Contains("class BaseAndInterface : Entity, INamed\r\n", Generated.Read(projectFile, @"Sales\BaseAndInterface.cs"));
             Assert.Contains("class TwoInterfaces : INamed, IPriced\r\n", Generated.Read(projectFile, "TwoInterfaces.cs"));
+            Assert.Contains("using Shop.Core;", Generated.Read(projectFile, "BaseOnly.cs"));
+            Assert.Contains("using Shop.Billing;", Generated.Read(projectFile, "TwoInterfaces.cs"));
             Generated.AssertCompiles(projectFile);
         }
 
