@@ -247,11 +247,9 @@ namespace TemplateHandler
             s = "";
             // The namespaces of the base class and of each interface are imported once each, and
             // the caller receives them through s.
-            if (fatherName.Generalizations.Count() != 0)
-                s += HandlerPackageRef(fatherName.Generalizations.FirstOrDefault().Target) + Environment.NewLine;
-            foreach (IInterfaceRealization realization in fatherName.InterfaceRealizations)
-                if (!s.Contains(HandlerPackageRef(realization.Target) + Environment.NewLine))
-                    s += HandlerPackageRef(realization.Target) + Environment.NewLine;
+            var parents = fatherName.Generalizations.Take(1).Select(g => g.Target).Concat(fatherName.InterfaceRealizations.Select(r => r.Target));
+            foreach (string parentRef in parents.Select(HandlerPackageRef).Distinct())
+                s += parentRef + Environment.NewLine;
             string inheritStr = "";
             if (fatherName.Generalizations.Count() != 0)
                 inheritStr += ((IClass)(fatherName.Generalizations.FirstOrDefault()).Target).Name;
