@@ -102,9 +102,9 @@ namespace TemplateHandler
             foreach (INamedElement element in package.OwnedMembers)
             {
                 // Element kind is matched on the runtime type name, so it relies on the model's
-                // concrete class names equalling the AuthoridyEnum member names.
+                // concrete class names equalling the ElementKind member names.
                 string elementStyle = element.GetType().Name;
-                if (elementStyle == AuthoridyEnum.Class.ToString())
+                if (elementStyle == ElementKind.Class.ToString())
                 {
                     var refPacks = UMLAnalyzer.GetRef((IClass)element, store);
                     string s;
@@ -113,12 +113,12 @@ namespace TemplateHandler
                     TemplateClass classTemplate = new TemplateClass((IClass)element, rootName+"."+UMLHelper.CombatCsprojStr(packageNamePath,dirName).Replace("\\","."), UMLAnalyzer.HandleInherit((IClass)element, out s), refPacks + s);
                     GeneratorCSFile(slnPath, packageNamePath, dirName, ((IClass)element).Name, classTemplate.TransformText(),true);
                 }
-                else if (elementStyle == AuthoridyEnum.Interface.ToString())
+                else if (elementStyle == ElementKind.Interface.ToString())
                 {
                     TemplateInterface interfaceTemplate = new TemplateInterface((IInterface)element, rootName + "." + UMLHelper.CombatCsprojStr(packageNamePath, dirName).Replace("\\", "."));
                     GeneratorCSFile(slnPath,packageNamePath, dirName, ((IInterface)element).Name, interfaceTemplate.TransformText(),true);
                 }
-                else if (elementStyle == AuthoridyEnum.Enumeration.ToString())
+                else if (elementStyle == ElementKind.Enumeration.ToString())
                 {
                     TemplateEnumeration templateEnum = new TemplateEnumeration((IEnumeration)element, rootName + "." + UMLHelper.CombatCsprojStr(packageNamePath, dirName).Replace("\\", "."));
                     GeneratorCSFile(slnPath, packageNamePath, dirName, ((IEnumeration)element).Name, templateEnum.TransformText(),true);

@@ -5,7 +5,7 @@ namespace TemplateHandler
     /// <summary>
     /// Kinds of UML element that can be turned into code.
     /// </summary>
-    enum AuthoridyEnum
+    enum ElementKind
     {
         Class,
         Interface,
