@@ -38,7 +38,7 @@ namespace TemplateHandler
         }
 
         /// <summary>
-        /// 生成说明注释：class一个制表符且以换行开头；enumeration一个制表符；proterty与enumerationValue两个制表符且以换行结尾
+        /// 生成说明注释：class一个制表符且以换行开头；enumeration一个制表符；property与enumerationValue两个制表符且以换行结尾
         /// </summary>
         protected string HandleNote(string description, string kind)
         {
@@ -129,7 +129,7 @@ namespace TemplateHandler
         /// <summary>
         /// 枚举值后的逗号，最后一个值之后为空
         /// </summary>
-        protected string IEumerationLastChar(IEnumeration enumeration, IElement literal)
+        protected string EnumerationLastChar(IEnumeration enumeration, IElement literal)
         {
             return enumeration.OwnedElements.Last() == literal ? "" : ",";
         }

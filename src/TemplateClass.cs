@@ -44,7 +44,7 @@ namespace TemplateHandler
    this.Write("{\r\n");
           foreach (IProperty property in classHelper.OwnedAttributes)
           {
-   this.Write(this.ToStringHelper.ToStringWithCulture(HandleNote(property.Description,"proterty")));
+   this.Write(this.ToStringHelper.ToStringWithCulture(HandleNote(property.Description,"property")));
 this.Write("\t");
 this.Write("\t");
 this.Write(this.ToStringHelper.ToStringWithCulture(ModifyAuthority(property.Visibility.ToString())));

@@ -73,9 +73,9 @@ Write(this.ToStringHelper.ToStringWithCulture(enumeta.Name));
             this.Write(" ");
             
             #line 19 "E:\新建文件夹\ClassCreator\TemplateHandler\TemplateEnumeration.tt"
-// IEumerationLastChar receives both the enumeration and the current literal, so the text after
+// EnumerationLastChar receives both the enumeration and the current literal, so the text after
 // each name can differ for the final literal.
-Write(this.ToStringHelper.ToStringWithCulture(IEumerationLastChar(this.enumeration,enumeta)));
+Write(this.ToStringHelper.ToStringWithCulture(EnumerationLastChar(this.enumeration,enumeta)));
             
             #line default
             #line hidden

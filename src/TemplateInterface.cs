@@ -27,7 +27,7 @@ namespace TemplateHandler
    this.Write("\r\n\t{\r\n");
    foreach (IProperty property in interfaceHelper.OwnedAttributes)
    {
-    this.Write(this.ToStringHelper.ToStringWithCulture(HandleNote(property.Description, "proterty")));
+    this.Write(this.ToStringHelper.ToStringWithCulture(HandleNote(property.Description, "property")));
     this.Write("\t\t");
     this.Write(this.ToStringHelper.ToStringWithCulture(HandlerStyle(property.Type)));
     this.Write(" ");

@@ -169,13 +169,13 @@ namespace TemplateHandler
         public static void HandlerPackage(IModelStore store, out string fullPath,string rootName)
         {
             //创建工程文件
-            var projectName = UMLHelper.CreatClassLibrary(slnName, rootName);
+            var projectName = UMLHelper.CreateClassLibrary(slnName, rootName);
             fullPath = string.Format(@"{0}\{1}\{1}.csproj", slnName, projectName);
             Guid projectGuid;
             UMLHelper.WriteCsprojFile(slnName, projectName, UMLHelper.CreateCsprojFile(projectName, out projectGuid));
 
             //创建cs文件夹
-            UMLHelper.CreateDirecotryAssembly(slnName + projectName);
+            UMLHelper.CreateDirectoryAssembly(slnName + projectName);
 
             //创建AssemblyInfo文件
             UMLHelper.CreateAssemblyInfo(string.Format(@"{0}\{1}\Properties\AssemblyInfo.cs", slnName, projectName), UMLHelper.CombineAssemblyInfoStr(projectName));

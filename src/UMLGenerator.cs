@@ -84,7 +84,7 @@ namespace TemplateHandler
             if (flag)
             {
                 File.WriteAllText(string.Format(@"{0}\{1}.cs", packageNamePath, fileName), hadText);
-               UMLHelper.UpdateProjectFile(slnPath, "", string.Format(@"{0}\{1}",UMLHelper.CombatCsprojStr(packageNamePath, dirName),fileName));
+               UMLHelper.UpdateProjectFile(slnPath, "", string.Format(@"{0}\{1}",UMLHelper.RelativePackagePath(packageNamePath, dirName),fileName));
             }
            else
            {
@@ -110,17 +110,17 @@ namespace TemplateHandler
                     string s;
                     // The namespace is the root name followed by the package folder path relative
                     // to the project, with backslashes turned into dots.
-                    TemplateClass classTemplate = new TemplateClass((IClass)element, rootName+"."+UMLHelper.CombatCsprojStr(packageNamePath,dirName).Replace("\\","."), UMLAnalyzer.HandleInherit((IClass)element, out s), refPacks + s);
+                    TemplateClass classTemplate = new TemplateClass((IClass)element, rootName+"."+UMLHelper.RelativePackagePath(packageNamePath,dirName).Replace("\\","."), UMLAnalyzer.HandleInherit((IClass)element, out s), refPacks + s);
                     GeneratorCSFile(slnPath, packageNamePath, dirName, ((IClass)element).Name, classTemplate.TransformText(),true);
                 }
                 else if (elementStyle == ElementKind.Interface.ToString())
                 {
-                    TemplateInterface interfaceTemplate = new TemplateInterface((IInterface)element, rootName + "." + UMLHelper.CombatCsprojStr(packageNamePath, dirName).Replace("\\", "."));
+                    TemplateInterface interfaceTemplate = new TemplateInterface((IInterface)element, rootName + "." + UMLHelper.RelativePackagePath(packageNamePath, dirName).Replace("\\", "."));
                     GeneratorCSFile(slnPath,packageNamePath, dirName, ((IInterface)element).Name, interfaceTemplate.TransformText(),true);
                 }
                 else if (elementStyle == ElementKind.Enumeration.ToString())
                 {
-                    TemplateEnumeration templateEnum = new TemplateEnumeration((IEnumeration)element, rootName + "." + UMLHelper.CombatCsprojStr(packageNamePath, dirName).Replace("\\", "."));
+                    TemplateEnumeration templateEnum = new TemplateEnumeration((IEnumeration)element, rootName + "." + UMLHelper.RelativePackagePath(packageNamePath, dirName).Replace("\\", "."));
                     GeneratorCSFile(slnPath, packageNamePath, dirName, ((IEnumeration)element).Name, templateEnum.TransformText(),true);
                 }
             }

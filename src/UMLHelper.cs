@@ -30,7 +30,7 @@ namespace TemplateHandler
         /// <summary>
         /// 创建工程文件夹，返回工程名
         /// </summary>
-        public static string CreatClassLibrary(string slnName, string rootName)
+        public static string CreateClassLibrary(string slnName, string rootName)
         {
             Directory.CreateDirectory(slnName + rootName);
             return rootName;
@@ -78,7 +78,7 @@ namespace TemplateHandler
         /// <summary>
         /// 创建Properties文件夹
         /// </summary>
-        public static void CreateDirecotryAssembly(string projectPath)
+        public static void CreateDirectoryAssembly(string projectPath)
         {
             Directory.CreateDirectory(projectPath + @"\Properties");
         }
@@ -126,7 +126,7 @@ using System.Runtime.InteropServices;
         /// <summary>
         /// 包文件夹相对工程文件夹的路径，如 Pkg\Sub
         /// </summary>
-        public static string CombatCsprojStr(string packageNamePath, string dirName)
+        public static string RelativePackagePath(string packageNamePath, string dirName)
         {
             string projectFolder = @"\" + dirName + @"\";
             return packageNamePath.Substring(packageNamePath.IndexOf(projectFolder) + projectFolder.Length);
