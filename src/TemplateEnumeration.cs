@@ -16,13 +16,13 @@ namespace TemplateHandler {
         /// Create the template output
         /// </summary>
         public override string TransformText() {
-            // Emits the using directives and the namespace keyword; the namespace name comes from
-            // the enumerati field, not from the model.
+            // Emits the using directives and the namespace keyword; the namespace name is the one
+            // handed to the constructor, not read from the model.
             this.Write("using System;\r\nusing System.Collections.Generic;\r\nusing System.Linq;\r\nusing S" +
                     "ystem.Text;\r\nnamespace ");
             
             #line 13 "E:\新建文件夹\ClassCreator\TemplateHandler\TemplateEnumeration.tt"
- this.Write(this.ToStringHelper.ToStringWithCulture(enumerati));
+ this.Write(this.ToStringHelper.ToStringWithCulture(enumerationModel));
             
             #line default
             #line hidden
@@ -50,7 +50,7 @@ Write(this.ToStringHelper.ToStringWithCulture(this.enumeration.Name));
             
             #line 17 "E:\新建文件夹\ClassCreator\TemplateHandler\TemplateEnumeration.tt"
 // Only the owned elements that are literals are written; any other kind of owned element is skipped.
-foreach(EnumerationLiteral enumeta in ((IElement)(this.enumeration)).OwnedElements.OfType<EnumerationLiteral>()) {
+foreach(EnumerationLiteral literal in ((IElement)(this.enumeration)).OwnedElements.OfType<EnumerationLiteral>()) {
             
             #line default
             #line hidden
@@ -58,7 +58,7 @@ foreach(EnumerationLiteral enumeta in ((IElement)(this.enumeration)).OwnedElemen
             #line 18 "E:\新建文件夹\ClassCreator\TemplateHandler\TemplateEnumeration.tt"
 // Each literal's description is written before its name, so the note sits directly above the value
 // it describes.
-Write(this.ToStringHelper.ToStringWithCulture(HandleNote(((ElementBase)(enumeta)).Description, "enumerationValue")));
+Write(this.ToStringHelper.ToStringWithCulture(HandleNote(((ElementBase)(literal)).Description, "enumerationValue")));
             
             #line default
             #line hidden
@@ -66,7 +66,7 @@ Write(this.ToStringHelper.ToStringWithCulture(HandleNote(((ElementBase)(enumeta)
             this.Write("\t");
             
             #line 19 "E:\新建文件夹\ClassCreator\TemplateHandler\TemplateEnumeration.tt"
-Write(this.ToStringHelper.ToStringWithCulture(enumeta.Name));
+Write(this.ToStringHelper.ToStringWithCulture(literal.Name));
             
             #line default
             #line hidden
@@ -75,7 +75,7 @@ Write(this.ToStringHelper.ToStringWithCulture(enumeta.Name));
             #line 19 "E:\新建文件夹\ClassCreator\TemplateHandler\TemplateEnumeration.tt"
 // EnumerationLastChar receives both the enumeration and the current literal, so the text after
 // each name can differ for the final literal.
-Write(this.ToStringHelper.ToStringWithCulture(EnumerationLastChar(this.enumeration,enumeta)));
+Write(this.ToStringHelper.ToStringWithCulture(EnumerationLastChar(this.enumeration,literal)));
             
             #line default
             #line hidden
@@ -96,15 +96,15 @@ Write(this.ToStringHelper.ToStringWithCulture(EnumerationLastChar(this.enumerati
         #line 23 "E:\新建文件夹\ClassCreator\TemplateHandler\TemplateEnumeration.tt"
         
 			IEnumeration enumeration;
-			string enumerati;
+			string enumerationModel;
             /// <summary>
             /// The enumeration and the namespace text are fixed at construction, so one instance
             /// renders exactly one enum.
             /// </summary>
-            public TemplateEnumeration(IEnumeration enumeration, string enumerati)
+            public TemplateEnumeration(IEnumeration enumeration, string enumerationModel)
             {
                 this.enumeration = enumeration;
-                this.enumerati = enumerati;
+                this.enumerationModel = enumerationModel;
             }
 
         

@@ -56,15 +56,15 @@ namespace TemplateHandler
                     {
                         // Only the operation's parameters are read. A parameter with no type gives an
                         // empty name.
-                        string xmlTypeName = ((IParameter)element).Type == null ? "" : ((IParameter)element).Type.Name;
-                        if (!UMLHelper.IsNormalStyle(xmlTypeName))
+                        string typeName = ((IParameter)element).Type == null ? "" : ((IParameter)element).Type.Name;
+                        if (!UMLHelper.IsNormalStyle(typeName))
                         {
                             // Every package in the store is searched, not just the class's own
                             // package. A type name found in several places can therefore add
                             // several imports.
                             foreach (IPackage package in store.AllInstances<IPackage>())
                             {
-                                string addressStr = GetRefStr(package, xmlTypeName, "Package");
+                                string addressStr = GetRefStr(package, typeName, "Package");
                                 if (addressStr != "")
                                 {
                                     // GetRefStr ends its path with a dot, which is dropped here
@@ -203,26 +203,26 @@ namespace TemplateHandler
         /// <summary>
         /// 处理包引用
         /// </summary>
-        /// <param name="fatherName">父基类</param>
+        /// <param name="fatherType">父基类</param>
         /// <returns></returns>
-        protected static string HandlerPackageRef(IType fatherName)
+        protected static string HandlerPackageRef(IType fatherType)
         {
 
-            string refPackageAddtr = "";
+            string refPackageAddr = "";
             string packageAddressName = "using ";
             // packageName and upPackage move together. The loop runs until one step past the
             // outermost namespace, so every enclosing name is collected.
-            INamespace packageName = fatherName.Namespace;
-            INamespace upPackage = fatherName.Namespace;
+            INamespace packageName = fatherType.Namespace;
+            INamespace upPackage = fatherType.Namespace;
             while (upPackage != null)
             {
-                refPackageAddtr += packageName.Name + ",";
+                refPackageAddr += packageName.Name + ",";
                 upPackage = packageName.Namespace;
                 packageName = packageName.Namespace;
             }
             // The trailing comma leaves an empty last entry, so the loop starts at Length - 2 and
             // rebuilds the names outermost-first.
-            string[] packageArr = refPackageAddtr.Split(',');
+            string[] packageArr = refPackageAddr.Split(',');
             for (int i = packageArr.Length - 2; i >= 0; i--)
             {
                 packageAddressName += i == 0 ? packageArr[i] + ";" : packageArr[i] + ".";
@@ -239,25 +239,25 @@ namespace TemplateHandler
         /// <summary>
         /// 判断继承关系
         /// </summary>
-        /// <param name="fatherName">父类</param>
+        /// <param name="umlClass">类</param>
         /// <param name="s">引用包字符串</param>
         /// <returns></returns>
-        public static string HandleInherit(IClass fatherName, out string s)
+        public static string HandleInherit(IClass umlClass, out string s)
         {
             s = "";
             // The namespaces of the base class and of each interface are imported once each, and
             // the caller receives them through s.
-            var parents = fatherName.Generalizations.Take(1).Select(g => g.Target).Concat(fatherName.InterfaceRealizations.Select(r => r.Target));
+            var parents = umlClass.Generalizations.Take(1).Select(g => g.Target).Concat(umlClass.InterfaceRealizations.Select(r => r.Target));
             foreach (string parentRef in parents.Select(HandlerPackageRef).Distinct())
                 s += parentRef + Environment.NewLine;
             string inheritStr = "";
-            if (fatherName.Generalizations.Count() != 0)
-                inheritStr += ((IClass)(fatherName.Generalizations.FirstOrDefault()).Target).Name;
+            if (umlClass.Generalizations.Count() != 0)
+                inheritStr += ((IClass)(umlClass.Generalizations.FirstOrDefault()).Target).Name;
 
-            if (fatherName.InterfaceRealizations.FirstOrDefault() != null)
+            if (umlClass.InterfaceRealizations.FirstOrDefault() != null)
             {
-                for (var i = 0; i < fatherName.InterfaceRealizations.Count(); i++)
-                    inheritStr += inheritStr == "" ? ((IInterface)fatherName.InterfaceRealizations.ElementAt(i).Target).Name : ", " + ((IInterface)fatherName.InterfaceRealizations.ElementAt(i).Target).Name;
+                for (var i = 0; i < umlClass.InterfaceRealizations.Count(); i++)
+                    inheritStr += inheritStr == "" ? ((IInterface)umlClass.InterfaceRealizations.ElementAt(i).Target).Name : ", " + ((IInterface)umlClass.InterfaceRealizations.ElementAt(i).Target).Name;
             }
             return inheritStr;
         }

@@ -27,7 +27,7 @@ namespace TemplateHandler
                     string s;
                     TemplateClass classTemplate = new TemplateClass(umlClass, store.Root.Name, UMLAnalyzer.HandleInherit(umlClass, out s), refPacks + s);
                     // Top-level files are written into the project folder, so path serves as both
-                    // arguments, and flag false adds them to the project without a package
+                    // arguments, and inPackage false adds them to the project without a package
                     // subfolder.
                     GeneratorCSFile(path, path, dirName, umlClass.Name, classTemplate.TransformText(),false);
 
@@ -74,21 +74,21 @@ namespace TemplateHandler
         /// <param name="packageNamePath">包路径</param>
         /// <param name="dirName">文件夹名</param>
         /// <param name="fileName">文件（类，接口，枚举）名</param>
-        /// <param name="hadText">生成文本</param>
-        /// <param name="flag">是否位于包内</param>
-        public static void GeneratorCSFile(string slnPath,string packageNamePath, string dirName, string fileName, string hadText,bool flag)
+        /// <param name="generatedText">生成文本</param>
+        /// <param name="inPackage">是否位于包内</param>
+        public static void GeneratorCSFile(string slnPath,string packageNamePath, string dirName, string fileName, string generatedText,bool inPackage)
         {
-            // With flag set, the file goes into the package folder and the project entry takes its
-            // folder path relative to the project. Otherwise the file sits in the project folder
+            // With inPackage set, the file goes into the package folder and the project entry takes
+            // its folder path relative to the project. Otherwise the file sits in the project folder
             // and is added by its name alone.
-            if (flag)
+            if (inPackage)
             {
-                File.WriteAllText(string.Format(@"{0}\{1}.cs", packageNamePath, fileName), hadText);
+                File.WriteAllText(string.Format(@"{0}\{1}.cs", packageNamePath, fileName), generatedText);
                UMLHelper.UpdateProjectFile(slnPath, "", string.Format(@"{0}\{1}",UMLHelper.RelativePackagePath(packageNamePath, dirName),fileName));
             }
            else
            {
-               File.WriteAllText(string.Format(@"{0}\{1}.cs", slnPath, fileName), hadText);
+               File.WriteAllText(string.Format(@"{0}\{1}.cs", slnPath, fileName), generatedText);
                UMLHelper.UpdateProjectFile(slnPath, dirName, fileName);
            }
         }

@@ -33,12 +33,12 @@ namespace TemplateHandler
             var dte = (EnvDTE.DTE)ServiceProvider.GetService(typeof(EnvDTE.DTE));
             // ActiveDocument is null when no document is open, and this line would then throw
             // before the project check below.
-            var Project = dte.ActiveDocument.ProjectItem.ContainingProject;
+            var project = dte.ActiveDocument.ProjectItem.ContainingProject;
             
-            if (Project == null) { return; }
+            if (project == null) { return; }
 
             // When the project is not an IModelingProject, this is null and reading Store throws.
-            IModelingProject modelingProject = Project as IModelingProject;
+            IModelingProject modelingProject = project as IModelingProject;
 
             var model = modelingProject.Store;
 
