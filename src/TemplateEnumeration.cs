@@ -1,6 +1,5 @@
 #pragma warning disable 1591
 namespace TemplateHandler {
-    using Microsoft.VisualStudio.Modeling;
     using Microsoft.VisualStudio.Uml.Classes;
     using System.Linq;
     
@@ -33,7 +32,7 @@ namespace TemplateHandler {
             #line 15 "E:\新建文件夹\ClassCreator\TemplateHandler\TemplateEnumeration.tt"
 // The enumeration's own description is rendered by HandleNote with the "enumeration" tag before
 // the enum keyword, so it lands above the declaration.
-Write(this.ToStringHelper.ToStringWithCulture(HandleNote(((IElement)(this.enumeration)).Description, "enumeration")));
+Write(this.ToStringHelper.ToStringWithCulture(HandleNote(this.enumeration.Description, "enumeration")));
             
             #line default
             #line hidden
@@ -50,7 +49,7 @@ Write(this.ToStringHelper.ToStringWithCulture(this.enumeration.Name));
             
             #line 17 "E:\新建文件夹\ClassCreator\TemplateHandler\TemplateEnumeration.tt"
 // Only the owned elements that are literals are written; any other kind of owned element is skipped.
-foreach(EnumerationLiteral literal in ((IElement)(this.enumeration)).OwnedElements.OfType<EnumerationLiteral>()) {
+foreach(EnumerationLiteral literal in this.enumeration.OwnedElements.OfType<EnumerationLiteral>()) {
             
             #line default
             #line hidden
@@ -58,7 +57,7 @@ foreach(EnumerationLiteral literal in ((IElement)(this.enumeration)).OwnedElemen
             #line 18 "E:\新建文件夹\ClassCreator\TemplateHandler\TemplateEnumeration.tt"
 // Each literal's description is written before its name, so the note sits directly above the value
 // it describes.
-Write(this.ToStringHelper.ToStringWithCulture(HandleNote(((ElementBase)(literal)).Description, "enumerationValue")));
+Write(this.ToStringHelper.ToStringWithCulture(HandleNote(literal.Description, "enumerationValue")));
             
             #line default
             #line hidden

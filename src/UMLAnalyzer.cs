@@ -52,11 +52,11 @@ namespace TemplateHandler
             {
                 if (operation.OwnedElements != null)
                 {
-                    foreach (IElement element in operation.OwnedElements.OfType<IParameter>())
+                    foreach (IParameter parameter in operation.OwnedElements.OfType<IParameter>())
                     {
                         // Only the operation's parameters are read. A parameter with no type gives an
                         // empty name.
-                        string typeName = ((IParameter)element).Type == null ? "" : ((IParameter)element).Type.Name;
+                        string typeName = parameter.Type == null ? "" : parameter.Type.Name;
                         if (!UMLHelper.IsNormalStyle(typeName))
                         {
                             // Every package in the store is searched, not just the class's own
@@ -69,7 +69,7 @@ namespace TemplateHandler
                                 {
                                     // GetRefStr ends its path with a dot, which is dropped here
                                     // before splitting.
-                                    addressStr = addressStr.Remove(addressStr.ToCharArray().Count() - 1);
+                                    addressStr = addressStr.Remove(addressStr.Length - 1);
                                     var pathArr = addressStr.Split('.');
                                     string packageStr = "";
                                     // GetRefStr builds the path innermost-first, so the parts are
@@ -112,16 +112,14 @@ namespace TemplateHandler
                         string addrStr = "";
                         addrStr += package.Name + ".";
                         INamespace upPackageName = package.Namespace;
-                        INamespace upPackage2 = package.Namespace;
                         if (isPackage == "NotPackage")
                         {
                             // This checks the parent of the current namespace, so the loop stops
                             // one level early and the root is left out.
-                            while (upPackage2.Namespace != null)
+                            while (upPackageName.Namespace != null)
                             {
                                 addrStr += upPackageName.Name + ".";
 
-                                upPackage2 = upPackageName.Namespace;
                                 upPackageName = upPackageName.Namespace;
                             }
                         }
@@ -129,10 +127,9 @@ namespace TemplateHandler
                         {
                             // This walks up to the top with no early stop, so the model root's
                             // name becomes the last part.
-                            while (upPackage2 != null)
+                            while (upPackageName != null)
                             {
                                 addrStr += upPackageName.Name + ".";
-                                upPackage2 = upPackageName.Namespace;
                                 upPackageName = upPackageName.Namespace;
                             }
                         }
@@ -210,14 +207,12 @@ namespace TemplateHandler
 
             string refPackageAddr = "";
             string packageAddressName = "using ";
-            // packageName and upPackage move together. The loop runs until one step past the
-            // outermost namespace, so every enclosing name is collected.
+            // The loop runs until one step past the outermost namespace, so every enclosing name is
+            // collected.
             INamespace packageName = fatherType.Namespace;
-            INamespace upPackage = fatherType.Namespace;
-            while (upPackage != null)
+            while (packageName != null)
             {
                 refPackageAddr += packageName.Name + ",";
-                upPackage = packageName.Namespace;
                 packageName = packageName.Namespace;
             }
             // The trailing comma leaves an empty last entry, so the loop starts at Length - 2 and
@@ -252,12 +247,12 @@ namespace TemplateHandler
                 s += parentRef + Environment.NewLine;
             string inheritStr = "";
             if (umlClass.Generalizations.Count() != 0)
-                inheritStr += ((IClass)(umlClass.Generalizations.FirstOrDefault()).Target).Name;
+                inheritStr += umlClass.Generalizations.FirstOrDefault().Target.Name;
 
             if (umlClass.InterfaceRealizations.FirstOrDefault() != null)
             {
                 for (var i = 0; i < umlClass.InterfaceRealizations.Count(); i++)
-                    inheritStr += inheritStr == "" ? ((IInterface)umlClass.InterfaceRealizations.ElementAt(i).Target).Name : ", " + ((IInterface)umlClass.InterfaceRealizations.ElementAt(i).Target).Name;
+                    inheritStr += inheritStr == "" ? umlClass.InterfaceRealizations.ElementAt(i).Target.Name : ", " + umlClass.InterfaceRealizations.ElementAt(i).Target.Name;
             }
             return inheritStr;
         }

@@ -111,17 +111,17 @@ namespace TemplateHandler
                     // The namespace is the root name followed by the package folder path relative
                     // to the project, with backslashes turned into dots.
                     TemplateClass classTemplate = new TemplateClass((IClass)element, rootName+"."+UMLHelper.RelativePackagePath(packageNamePath,dirName).Replace("\\","."), UMLAnalyzer.HandleInherit((IClass)element, out s), refPacks + s);
-                    GeneratorCSFile(slnPath, packageNamePath, dirName, ((IClass)element).Name, classTemplate.TransformText(),true);
+                    GeneratorCSFile(slnPath, packageNamePath, dirName, element.Name, classTemplate.TransformText(),true);
                 }
                 else if (elementStyle == ElementKind.Interface.ToString())
                 {
                     TemplateInterface interfaceTemplate = new TemplateInterface((IInterface)element, rootName + "." + UMLHelper.RelativePackagePath(packageNamePath, dirName).Replace("\\", "."));
-                    GeneratorCSFile(slnPath,packageNamePath, dirName, ((IInterface)element).Name, interfaceTemplate.TransformText(),true);
+                    GeneratorCSFile(slnPath,packageNamePath, dirName, element.Name, interfaceTemplate.TransformText(),true);
                 }
                 else if (elementStyle == ElementKind.Enumeration.ToString())
                 {
                     TemplateEnumeration templateEnum = new TemplateEnumeration((IEnumeration)element, rootName + "." + UMLHelper.RelativePackagePath(packageNamePath, dirName).Replace("\\", "."));
-                    GeneratorCSFile(slnPath, packageNamePath, dirName, ((IEnumeration)element).Name, templateEnum.TransformText(),true);
+                    GeneratorCSFile(slnPath, packageNamePath, dirName, element.Name, templateEnum.TransformText(),true);
                 }
             }
         }
