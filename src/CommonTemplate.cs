@@ -100,7 +100,7 @@ namespace TemplateHandler
         /// <summary>
         /// 写出属性名并换行，其后的"\t{"与属性对齐
         /// </summary>
-        protected void shareText(string name)
+        protected void WritePropertyName(string name)
         {
             Write(name + "\r\n\t");
         }

@@ -51,7 +51,7 @@ this.Write(this.ToStringHelper.ToStringWithCulture(ModifyAuthority(property.Visi
 this.Write(" ");
 this.Write(this.ToStringHelper.ToStringWithCulture(HandlerStyle(property.Type)));
 this.Write(" ");
-shareText(property.Name);
+WritePropertyName(property.Name);
 this.Write("\t{\r\n");
 this.Write("\t");
 this.Write("\t");
